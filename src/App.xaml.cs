@@ -4,7 +4,6 @@ namespace PPTViewer
     using System.Diagnostics;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Browser;
 

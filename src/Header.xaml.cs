@@ -2,7 +2,6 @@ namespace PPTViewer
 {
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Ink;
     using System.Windows.Media.Animation;
 
     public partial class Header : UserControl
