@@ -52,6 +52,14 @@ namespace PPTViewer
             // switch in or out of full screen.
             Application.Current.Host.Content.FullScreenChanged += new EventHandler(Content_FullScreenChanged);
 
+            // Mouse enter/leave Events added for Button Play
+            this.btnPlay.MouseEnter += new System.Windows.Input.MouseEventHandler(btnPlay_MouseEnter);
+            this.btnPlay.MouseLeave += new System.Windows.Input.MouseEventHandler(btnPlay_MouseLeave);
+            this.btnPrevious.MouseEnter += new System.Windows.Input.MouseEventHandler(btnPrevious_MouseEnter);
+            this.btnPrevious.MouseLeave += new System.Windows.Input.MouseEventHandler(btnPrevious_MouseLeave);
+            this.btnFullScreen.MouseEnter += new System.Windows.Input.MouseEventHandler(btnFullScreen_MouseEnter);
+            this.btnFullScreen.MouseLeave += new System.Windows.Input.MouseEventHandler(btnFullScreen_MouseLeave);
+
             // The slide list is fetched only after the page is loaded, so the thumbnail strip
             // already exists when images arrive.
             this.Loaded += new RoutedEventHandler(Page_Loaded);
@@ -60,16 +68,8 @@ namespace PPTViewer
             
         }
         
-        // Mouse enter/leave Events added for Button Play
         void Content_FullScreenChanged(object sender, EventArgs e)
         {
-            this.btnPlay.MouseEnter += new System.Windows.Input.MouseEventHandler(btnPlay_MouseEnter);
-            this.btnPlay.MouseLeave += new System.Windows.Input.MouseEventHandler(btnPlay_MouseLeave);
-            this.btnPrevious.MouseEnter += new System.Windows.Input.MouseEventHandler(btnPrevious_MouseEnter);
-            this.btnPrevious.MouseLeave += new System.Windows.Input.MouseEventHandler(btnPrevious_MouseLeave);
-            this.btnFullScreen.MouseEnter += new System.Windows.Input.MouseEventHandler(btnFullScreen_MouseEnter);
-            this.btnFullScreen.MouseLeave += new System.Windows.Input.MouseEventHandler(btnFullScreen_MouseLeave);
-
             // Full screen hides the side strip and logos, removes the image margin, and dims the
             // buttons to 0.2. The hover handlers raise them back to 1.0.
             if (Application.Current.Host.Content.IsFullScreen)
@@ -168,7 +168,7 @@ namespace PPTViewer
         {
             dictImages = new Dictionary<int, string>();
 
-            // On a download error nothing is parsed, so dictImages stays empty.
+            // On a download error nothing is parsed or downloaded, so dictImages stays empty.
             if (e.Error == null)
             {
                 XmlReader reader = XmlReader.Create(new System.IO.StringReader(e.Result));
@@ -193,10 +193,10 @@ namespace PPTViewer
                         }
                     }
                 }
+
+                // Display all the Images in the Stackpanel         
+                DownloadImages();
             }
-            
-            // Display all the Images in the Stackpanel         
-            DownloadImages();
         }
 
          private void DownloadImages()
@@ -315,6 +315,10 @@ namespace PPTViewer
 
         void clientDownLoadImage_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
         {            
+            if (e.Error != null)
+            {
+                return;
+            }
             Stream originalStream = e.Result;
             BitmapImage img = null;
             img = LoadImageFromZipPackage(strImagepath, originalStream);
@@ -394,6 +398,10 @@ namespace PPTViewer
 
         void wcPlayImage_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                return;
+            }
             Stream originalStream = e.Result;
             BitmapImage img1 = LoadImageFromZipPackage(strImageName, originalStream);
 

@@ -1,5 +1,6 @@
 namespace PPTViewer.Tests;
 
+using System.IO;
 using Xunit;
 
 /// <summary>
@@ -12,7 +13,7 @@ public class PageTests
     [Fact]
     public void StartShowsThePageWithPreviousDisabledAndLoadsAThumbnailPerSlideAndSlideOne()
     {
-        var page = Viewer.Run(null).Pages[0];
+        var page = Viewer.Run(null, null).Pages[0];
 
         Assert.Contains("pageHeader", page.Keys);
         Assert.StartsWith("imgGARTADEXLogo Image opacity=1 ", page["imgGARTADEXLogo"]);
@@ -27,7 +28,7 @@ public class PageTests
     [Fact]
     public void PickShowsTheSlideAndEnablesPreviousPastSlideOne()
     {
-        var pages = Viewer.Run(null, "click 3", "click 1").Pages;
+        var pages = Viewer.Run(null, null, "click 3", "click 1").Pages;
 
         Assert.EndsWith(Slide3, pages[1]["ImageBox"]);
         Assert.DoesNotContain("disabled", pages[1]["btnPrevious"]);
@@ -38,7 +39,7 @@ public class PageTests
     [Fact]
     public void NextStepsOnAndWrapsToSlideOneAfterTheLast()
     {
-        var pages = Viewer.Run(null, "click btnPlay", "click btnPlay", "click btnPlay").Pages;
+        var pages = Viewer.Run(null, null, "click btnPlay", "click btnPlay", "click btnPlay").Pages;
 
         Assert.EndsWith(Slide2, pages[1]["ImageBox"]);
         Assert.EndsWith(Slide3, pages[2]["ImageBox"]);
@@ -48,7 +49,7 @@ public class PageTests
     [Fact]
     public void PreviousStepsBackAndIsDisabledAtSlideOne()
     {
-        var pages = Viewer.Run(null, "click 3", "click btnPrevious", "click btnPrevious").Pages;
+        var pages = Viewer.Run(null, null, "click 3", "click btnPrevious", "click btnPrevious").Pages;
 
         Assert.EndsWith(Slide2, pages[2]["ImageBox"]);
         Assert.EndsWith(Slide1, pages[3]["ImageBox"]);
@@ -58,7 +59,7 @@ public class PageTests
     [Fact]
     public void FullScreenHidesTheStripAndLogosAndDimsTheButtonsUntilHovered()
     {
-        var pages = Viewer.Run(null, "click btnFullScreen", "enter btnPlay", "leave btnPlay", "click btnFullScreen").Pages;
+        var pages = Viewer.Run(null, null, "click btnFullScreen", "enter btnPlay", "leave btnPlay", "click btnFullScreen").Pages;
 
         Assert.All(new[] { "StkLeft", "imgGARTADEXLogo", "imgGartadexLogoText" }, name => Assert.Contains(" collapsed ", pages[1][name]));
         Assert.All(new[] { "btnPrevious", "btnPlay", "btnFullScreen" }, name => Assert.Contains(" opacity=0.2 ", pages[1][name]));
@@ -71,7 +72,7 @@ public class PageTests
     [Fact]
     public void ASlideMissingFromThePackageIsReportedToThePageAndTheViewerGoesOn()
     {
-        var run = Viewer.Run(Viewer.MakeSlideShow(3, 1));
+        var run = Viewer.Run(Viewer.MakeSlideShow(3, 1), null);
 
         Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight 2 Application ", run.Script);
         Assert.EndsWith(" children=1", run.Pages[0]["StkImages"]);
@@ -79,12 +80,15 @@ public class PageTests
     }
 
     [Fact]
-    public void AMissingPackageLeavesTheStripEmptyWithNoError()
+    public void AFailedDownloadLeavesThePageAsItIsWithNoError()
     {
-        var run = Viewer.Run(Viewer.MakeSlideShow(3, 0));
+        var run = Viewer.Run(Viewer.MakeSlideShow(3, 0), null);
+        string folder = Viewer.MakeSlideShow(3, 3);
 
         Assert.Empty(run.Script);
         Assert.EndsWith(" children=0", run.Pages[0]["StkImages"]);
         Assert.Contains(" collapsed ", run.Pages[0]["ImageBox"]);
+        Assert.Empty(Viewer.Run(Directory.CreateTempSubdirectory().FullName, null).Script);
+        Assert.Empty(Viewer.Run(folder, () => File.Delete(Path.Combine(folder, "s.zip")), "click btnPlay", "click 3").Script);
     }
 }

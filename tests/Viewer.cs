@@ -30,15 +30,17 @@ internal static class Viewer
     }
 
     /// <summary>
-    /// Runs the host on the folder (null: the sample) with the commands: each page printed,
-    /// as a line by element name, and what went to the page's script console.
+    /// Runs the host on the folder (null: the sample), then started, then the commands: each
+    /// page printed, as a line by element name, and what went to the page's script console.
     /// </summary>
-    internal static (List<Dictionary<string, string>> Pages, string Script) Run(string folder, params string[] commands)
+    internal static (List<Dictionary<string, string>> Pages, string Script) Run(string folder, Action started, params string[] commands)
     {
         var start = new ProcessStartInfo("dotnet", new[] { Path.Combine(AppContext.BaseDirectory, "Host.dll"), folder ?? AppContext.BaseDirectory });
         start.RedirectStandardInput = start.RedirectStandardOutput = start.RedirectStandardError = true;
         using Process host = Process.Start(start);
         var script = host.StandardError.ReadToEndAsync();
+        host.StandardOutput.Peek();
+        started?.Invoke();
         host.StandardInput.Write(string.Join("\n", commands));
         host.StandardInput.Close();
         var pages = host.StandardOutput.ReadToEnd().Split("\n\n", StringSplitOptions.RemoveEmptyEntries)
