@@ -168,14 +168,15 @@ namespace PPTViewer
         {
             dictImages = new Dictionary<int, string>();
 
-            // On a download error nothing is parsed or downloaded, so dictImages stays empty.
+            // On a download error nothing is parsed, so dictImages stays empty.
             if (e.Error == null)
             {
                 XmlReader reader = XmlReader.Create(new System.IO.StringReader(e.Result));
                 // The first SlideShowName element holds the package path. Reading its content
-                // moves the reader past that element.
+                // leaves the reader on its end tag.
                 reader.ReadToFollowing("SlideShowName");
-                strZipName = reader.ReadElementContentAsString();
+                reader.Read();
+                strZipName = reader.ReadContentAsString();
 
                 while (reader.Read())
                 {                    
@@ -186,7 +187,8 @@ namespace PPTViewer
                             // A missing Id attribute converts to 0. A non-numeric Id throws
                             // FormatException.
                             int id = Convert.ToInt32(reader.GetAttribute("Id"));
-                            string img = reader.ReadInnerXml();
+                            reader.Read();
+                            string img = reader.ReadContentAsString();
                             // The indexer overwrites, so a repeated Id replaces the earlier entry
                             // instead of throwing.
                             dictImages[id] = img;

@@ -19,7 +19,7 @@ internal static class Viewer
     {
         string folder = Directory.CreateTempSubdirectory().FullName;
         var images = Enumerable.Range(1, listed).Select(i => $"<Image Id=\"{i}\">{i}</Image>");
-        File.WriteAllText(Path.Combine(folder, "SlideShowXML.xml"), $"<S>\n<SlideShowName>s.zip</SlideShowName>\n{string.Join("\n", images)}\n</S>");
+        File.WriteAllText(Path.Combine(folder, "SlideShowXML.xml"), $"<S><SlideShowName>s.zip</SlideShowName>{string.Concat(images)}</S>");
         if (packed > 0)
         {
             using ZipArchive package = ZipFile.Open(Path.Combine(folder, "s.zip"), ZipArchiveMode.Create);

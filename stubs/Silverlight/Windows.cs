@@ -1,5 +1,5 @@
-// Stand-in for the Silverlight 2 runtime: only the types and members that the viewer's code and
-// views use, doing their work without a browser or a renderer.
+// Stand-in for the Silverlight 2 runtime: only what the viewer's code and views use, doing its
+// work without a browser or a renderer.
 namespace System.Windows;
 
 using System.Collections.Generic;
@@ -21,7 +21,7 @@ public class Application
 
     public Application() => Current = this;
 
-    // The plug-in stand-in never unloads the application, so Exit is never raised.
+    // Nothing unloads the application, so Exit is never raised.
     public event EventHandler Exit { add { } remove { } }
 
     public event StartupEventHandler Startup;
