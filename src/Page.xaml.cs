@@ -223,13 +223,13 @@ namespace PPTViewer
             for (int i = 1; i <= dictImages.Count; i++)
             {
                 BitmapImage bitmap = LoadImageFromZipPackage(dictImages[i], originalStream);
-                string thumnailImages = dictImages[i].ToString();
-                CreateImages(bitmap, i, thumnailImages);
+                string thumbnailPath = dictImages[i];
+                CreateImages(bitmap, i, thumbnailPath);
 
                 // The first slide also goes to the large view once its thumbnail is added.
                 if (i.Equals(1))
                 {
-                    strImagepath = thumnailImages;
+                    strImagepath = thumbnailPath;
                     GetImage();
                 }
             }
@@ -322,8 +322,7 @@ namespace PPTViewer
                 return;
             }
             Stream originalStream = e.Result;
-            BitmapImage img = null;
-            img = LoadImageFromZipPackage(strImagepath, originalStream);
+            BitmapImage img = LoadImageFromZipPackage(strImagepath, originalStream);
 
             this.ImageBox.Visibility = Visibility.Visible;
             this.ImageBox.SetValue(Image.SourceProperty, img);            
@@ -405,11 +404,11 @@ namespace PPTViewer
                 return;
             }
             Stream originalStream = e.Result;
-            BitmapImage img1 = LoadImageFromZipPackage(strImageName, originalStream);
+            BitmapImage img = LoadImageFromZipPackage(strImageName, originalStream);
 
             // The storyboard starts as the new source is set.
             this.SBImageBox.Begin();
-            this.ImageBox.SetValue(Image.SourceProperty, img1);
+            this.ImageBox.SetValue(Image.SourceProperty, img);
         }
 
         void btnFullScreen_Click(object sender, RoutedEventArgs e)
